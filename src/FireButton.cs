@@ -1,0 +1,715 @@
+using System;
+using UnityEngine;
+
+
+// Token: 0x02000031 RID: 49
+[RequireComponent(typeof(GUITexture))]
+[Serializable]
+public class FireButton : MonoBehaviour
+{
+	// Token: 0x0400016A RID: 362
+	public GunManager weaponSystem;
+
+	// Token: 0x0400016B RID: 363
+	public GameObject GunFire;
+
+	// Token: 0x0400016C RID: 364
+	private bool firing;
+
+	// Token: 0x0400016D RID: 365
+	private float firingTimer;
+
+	// Token: 0x0400016E RID: 366
+	public float idleTimer;
+
+	// Token: 0x0400016F RID: 367
+	public bool fire;
+
+	// Token: 0x04000170 RID: 368
+	public bool aim;
+
+	// Token: 0x04000171 RID: 369
+	public bool reloading;
+
+	// Token: 0x04000172 RID: 370
+	public string currentWeaponName;
+
+	// Token: 0x04000173 RID: 371
+	public int currentWeapon;
+
+	// Token: 0x04000174 RID: 372
+	public AnimationClip Death_Animation;
+
+	// Token: 0x04000175 RID: 373
+	private int touchCount = 0;
+
+	// Token: 0x04000176 RID: 374
+	private bool istexFire = true;
+
+	// Token: 0x04000177 RID: 375
+	private float SW = Screen.width;
+
+	// Token: 0x04000178 RID: 376
+	private float SH = Screen.height;
+
+	// Token: 0x04000179 RID: 377
+	[NonSerialized]
+	public static bool aimSelected = true;
+
+	// Token: 0x0400017A RID: 378
+	private Rect rectFire;
+
+	// Token: 0x0400017B RID: 379
+	[NonSerialized]
+	public static int bulletCount = 60;
+
+	// Token: 0x0400017C RID: 380
+	public AnimationClip shootFrontPlayerAnim;
+
+	// Token: 0x0400017D RID: 381
+	public AnimationClip shootCrouchPlayerAnim;
+
+	// Token: 0x0400017E RID: 382
+	public AnimationClip ReloadPlayerAnim;
+
+	// Token: 0x0400017F RID: 383
+	public GameObject prefebDirt;
+
+	// Token: 0x04000180 RID: 384
+	public GameObject prefebBlood;
+
+	// Token: 0x04000181 RID: 385
+	public GameObject prefabconcrete;
+
+	// Token: 0x04000182 RID: 386
+	public GameObject prefabmetal;
+
+	// Token: 0x04000183 RID: 387
+	public GameObject prefabwood;
+
+	// Token: 0x04000184 RID: 388
+	public GameObject prefabwater;
+
+	// Token: 0x04000185 RID: 389
+	public AudioClip metalSound;
+
+	// Token: 0x04000186 RID: 390
+	public AudioClip ConcreteSound;
+
+	// Token: 0x04000187 RID: 391
+	public AudioClip WoodSound;
+
+	// Token: 0x04000188 RID: 392
+	public AudioClip WaterSound;
+
+	// Token: 0x04000189 RID: 393
+	public AudioClip Enemy_Die;
+
+	// Token: 0x0400018A RID: 394
+	public AudioClip FireSound;
+
+	// Token: 0x0400018B RID: 395
+	public float native_width = 1280f;
+
+	// Token: 0x0400018C RID: 396
+	public float native_height = 800f;
+
+	// Token: 0x0400018D RID: 397
+	private RaycastHit hit;
+
+	// Token: 0x0400018E RID: 398
+	public GameObject player;
+
+	// Token: 0x0400018F RID: 399
+	[NonSerialized]
+	public static bool fireSelected;
+
+	// Token: 0x04000190 RID: 400
+	private bool playFireSound = true;
+
+	// Token: 0x04000191 RID: 401
+	public bool startFireSound;
+
+	// Token: 0x04000192 RID: 402
+	public int enemyPower = 10;
+
+	// Token: 0x04000193 RID: 403
+	[NonSerialized]
+	public static bool fireClicked;
+
+	// Token: 0x04000194 RID: 404
+	public GameObject enemyRegdollPrefab;
+
+	// Token: 0x04000195 RID: 405
+	public GameObject Blood_effectPrefab;
+
+	// Token: 0x04000196 RID: 406
+	private bool instRagDoll = true;
+
+	// Token: 0x04000197 RID: 407
+	private bool Score_Add = true;
+
+	// Token: 0x04000198 RID: 408
+	public GameObject Enemies;
+
+	// Token: 0x04000199 RID: 409
+	public GameObject Enemies_Ins;
+
+	// Token: 0x0400019A RID: 410
+	public GameObject Crouch_Collider;
+
+	// Token: 0x0400019B RID: 411
+	public GameObject Stand_Collider;
+
+	// Token: 0x0400019C RID: 412
+	private bool reloadSound = true;
+
+	// Token: 0x0400019D RID: 413
+	public int bulletCapacity = 10;
+
+	// Token: 0x0400019E RID: 414
+	public AudioClip empty_sound;
+
+	// Token: 0x0400019F RID: 415
+	public AudioClip Reload_sound;
+
+	// Token: 0x040001A0 RID: 416
+	public AudioClip FiringSound;
+
+	// Token: 0x040001A1 RID: 417
+	[NonSerialized]
+	public static bool dontPlayIdleAnimation;
+
+	// Token: 0x040001A2 RID: 418
+	public GUISkin myskin;
+
+	// Token: 0x040001A3 RID: 419
+	public PlayerRelativeControl Stand_Button;
+
+	// Token: 0x040001A4 RID: 420
+	public PlayerRelativeControl2 Crouch_Button;
+
+	// Token: 0x040001A5 RID: 421
+	public JoystickTouchJS StandTouch_Button;
+
+	// Token: 0x040001A6 RID: 422
+	public JoystickTouchJS2 CrouchTouch_Button;
+
+	// Token: 0x040001A7 RID: 423
+	public PlayerJS MovePlayer;
+
+	// Token: 0x040001A8 RID: 424
+	public PlayerJS2 MovePlayer2;
+
+	// Token: 0x040001A9 RID: 425
+	public GUITexture shootTexture;
+
+	// Token: 0x06000195 RID: 405 RVA: 0x0009D688 File Offset: 0x0009B888
+	public virtual void Start()
+	{
+		// With the transform at the origin and scale zero, a GUITexture is drawn by its pixelInset
+		// alone, in screen pixels from the bottom-left corner.
+		shootTexture.transform.position = new Vector3(0f, 0f, 0f);
+		shootTexture.transform.localScale = new Vector3(0f, 0f, 0f);
+
+		// The editor drives stance from the keyboard components, while other platforms use the
+		// touch joystick and move components. Both paths start standing.
+		if (Application.platform == RuntimePlatform.WindowsEditor)
+		{
+			Stand_Button.enabled = true;
+			Crouch_Button.enabled = false;
+		}
+		else
+		{
+			StandTouch_Button.enabled = true;
+			CrouchTouch_Button.enabled = false;
+			MovePlayer.enabled = true;
+			MovePlayer2.enabled = false;
+		}
+
+		this.unlockIdleAnimation();
+		// bulletCount is static, so the rounds left carry over when this component starts again in
+		// a later scene. It starts at 60 only once per run.
+		Gun.currentRounds = bulletCount;
+		this.idleTimer = 0f;
+		this.aim = false;
+		this.reloading = false;
+		this.startFireSound = true;
+		this.rectFire = new Rect((float)Screen.width * 0.82f, (float)Screen.height * 0.76f, (float)Screen.width * 0.16f, (float)Screen.height * 0.08f);
+		float x = Screen.width * 0.8f;
+		// Rect is a struct, so each edit goes to a copy that must be assigned back. At 1280x800
+		// this button is placed at x 1024, y 80, size 128x128. Both sides come from the screen
+		// width, so it stays square.
+		Rect pixelInset = base.guiTexture.pixelInset;
+		float width = x;
+		pixelInset.x = width;
+		base.guiTexture.pixelInset = pixelInset;
+		float y = Screen.height * 0.1f;
+		Rect pixelInset2 = base.guiTexture.pixelInset;
+		float height = y;
+		pixelInset2.y = height;
+		base.guiTexture.pixelInset = pixelInset2;
+		float x2 = Screen.width * 0.1f;
+		Rect pixelInset3 = base.guiTexture.pixelInset;
+		float width2 = x2;
+		pixelInset3.width = width2;
+		base.guiTexture.pixelInset = pixelInset3;
+		float y2 = Screen.width * 0.1f;
+		Rect pixelInset4 = base.guiTexture.pixelInset;
+		float height2 = y2;
+		pixelInset4.height = height2;
+		base.guiTexture.pixelInset = pixelInset4;
+		// Layer 20 lets these clips take priority over the soldier's lower-layer clips, such as
+		// idle and walk.
+		GameObject.Find("PlayerSolider").animation[this.ReloadPlayerAnim.name].layer = 20;
+		if (Crouch_Button.enabled || CrouchTouch_Button.enabled)
+			GameObject.Find("PlayerSolider").animation[this.shootCrouchPlayerAnim.name].layer = 20;
+		else
+			GameObject.Find("PlayerSolider").animation[this.shootFrontPlayerAnim.name].layer = 20;
+	}
+
+	// Token: 0x06000196 RID: 406 RVA: 0x0009D8AC File Offset: 0x0009BAAC
+	public virtual void Update()
+	{
+		bool flag = true;
+		// This is recomputed every frame so it follows resolution changes. At a width of 1280, x
+		// is 1280 - 225.28 = 1054.72 and the width is 204.8, leaving a 20.48 px right margin. y
+		// counts from the bottom, 4% of the height up.
+		shootTexture.pixelInset = new Rect((float)Screen.width - (float)Screen.width * 0.16f * 1.1f, (float)(Screen.height) * 0.04f, (float)Screen.width * 0.16f, (float)Screen.height * 0.08f);
+		if (Application.platform == RuntimePlatform.WindowsEditor)
+		{
+			if (Gun.currentRounds <= 0)
+			{
+				this.lockIdleAnimation();
+				this.Reload();
+				this.GunFire.SetActiveRecursively(false);
+			}
+			if (Input.GetKey(KeyCode.X))
+			{
+				// dontPlayIdleAnimation also acts as the reload lock. No shot is taken from
+				// lockIdleAnimation until unlockIdleAnimation runs 3 s later.
+				if (!FireButton.dontPlayIdleAnimation && Gun.currentRounds > 0)
+				{
+					// One round is spent for each frame the key is held, so the rate of fire
+					// follows the frame rate.
+					FireButton.bulletCount--;
+					Gun.currentRounds--;
+					// playFireSound is false for 0.1 s after each sound, so the sound plays at
+					// most once per 0.1 s while rounds still drop every frame.
+					if (this.playFireSound == flag)
+					{
+						// Sound plays only when the stored value is exactly "True". Any other
+						// value, or none, keeps it silent.
+						if (PlayerPrefs.GetString("Sound Status") == "True")
+						{
+							this.audio.PlayOneShot(this.FiringSound);
+						}
+						this.playFireSound = false;
+						this.Invoke("playFireSoundTrue", 0.1f);
+					}
+					this.checkHit();
+					if (Crouch_Button.enabled || CrouchTouch_Button.enabled)
+						GameObject.Find("PlayerSolider").animation[this.shootCrouchPlayerAnim.name].layer = 20;
+					else
+						GameObject.Find("PlayerSolider").animation[this.shootFrontPlayerAnim.name].layer = 20;
+					this.fire = true;
+					FireButton.fireClicked = true;
+					this.GunFire.SetActiveRecursively(true);
+					this.idleTimer += Time.deltaTime;
+					// fire was set just above, so this branch is always taken here. firingTimer
+					// starts at zero and only falls, so firing is true from the first shot.
+					if (this.aim || this.fire)
+					{
+						this.firingTimer -= Time.deltaTime;
+						this.idleTimer = 0f;
+					}
+					else
+					{
+						this.firingTimer = 0.3f;
+					}
+					this.firing = (!(this.firingTimer > 0f) && this.fire);
+					if (FireButton.fireClicked && this.weaponSystem.currentGun != null)
+					{
+						this.weaponSystem.currentGun.fire = this.firing;
+						this.reloading = this.weaponSystem.currentGun.reloading;
+						this.currentWeaponName = this.weaponSystem.currentGun.gunName;
+						this.currentWeapon = this.weaponSystem.currentWeapon;
+					}
+				}
+			}
+			else
+			{
+				FireButton.fireClicked = false;
+				this.fire = false;
+				this.firing = false;
+				this.GunFire.SetActiveRecursively(false);
+			}
+		}
+		else
+		{
+			// All touches on the texture fold into one flag, so several fingers still fire only
+			// one round per frame.
+			for (int i = 0; i < Input.touchCount; i++)
+			{
+				if (this.shootTexture.HitTest(Input.GetTouch(i).position))
+				{
+					// Here false means a shot is wanted. It goes back to true only once a shot is
+					// taken.
+					this.istexFire = false;
+					if (Gun.currentRounds <= 0)
+					{
+						this.lockIdleAnimation();
+						this.Reload();
+						this.GunFire.SetActiveRecursively(false);
+					}
+				}
+			}
+			if (this.istexFire == false)
+			{
+				if (!FireButton.dontPlayIdleAnimation && Gun.currentRounds > 0)
+				{
+					FireButton.bulletCount--;
+					Gun.currentRounds--;
+					if (this.playFireSound == flag)
+					{
+						if (PlayerPrefs.GetString("Sound Status") == "True")
+						{
+							this.audio.PlayOneShot(this.FiringSound);
+						}
+						this.playFireSound = false;
+						this.Invoke("playFireSoundTrue", 0.1f);
+					}
+					// Resetting here means the next frame fires only if a touch is on the texture
+					// again.
+					this.istexFire = true;
+					FireButton.fireSelected = true;
+					if (Crouch_Button.enabled || CrouchTouch_Button.enabled)
+						GameObject.Find("PlayerSolider").animation[this.shootCrouchPlayerAnim.name].layer = 20;
+					else
+						GameObject.Find("PlayerSolider").animation[this.shootFrontPlayerAnim.name].layer = 20;
+					FireButton.fireClicked = true;
+					this.fire = true;
+					this.GunFire.SetActiveRecursively(true);
+					this.checkHit();
+					this.idleTimer += Time.deltaTime;
+					this.GunFire.SetActiveRecursively(true);
+					if (this.aim || this.fire)
+					{
+						this.firingTimer -= Time.deltaTime;
+						this.idleTimer = 0f;
+					}
+					else
+					{
+						this.firingTimer = 0.3f;
+					}
+					this.firing = (!(this.firingTimer > 0f) && this.fire);
+					if (this.weaponSystem.currentGun != null)
+					{
+						this.weaponSystem.currentGun.fire = this.firing;
+						this.reloading = this.weaponSystem.currentGun.reloading;
+						this.currentWeaponName = this.weaponSystem.currentGun.gunName;
+						this.currentWeapon = this.weaponSystem.currentWeapon;
+					}
+				}
+			}
+			else
+			{
+				FireButton.fireSelected = false;
+				FireButton.fireClicked = false;
+				this.fire = false;
+				this.firing = false;
+				GunFire.SetActive(false);
+			}
+		}
+		// On scene index 4, the next group is activated once no CapsuleCollider remains under
+		// Enemies.
+		if (Application.loadedLevel == 4 && (Enemies.GetComponentsInChildren(typeof(CapsuleCollider))).Length == 0)
+			Enemies_Ins.SetActive(true);
+		// These keys are read on every platform. V and C switch only the keyboard stance
+		// components.
+		if (Input.GetKey(KeyCode.V))
+		{
+			Stand_Button.enabled = true;
+			Crouch_Button.enabled = false;
+		}
+		if (Input.GetKey(KeyCode.C))
+		{
+			Crouch_Button.enabled = true;
+			Stand_Button.enabled = false;
+
+		}
+		if (Input.GetKey(KeyCode.B))
+		{
+			lockIdleAnimation();
+			Reload();
+		}
+	}
+
+	// Token: 0x06000197 RID: 407 RVA: 0x0009DD10 File Offset: 0x0009BF10
+	public virtual void Reload()
+	{
+		bool flag = true;
+		MonoBehaviour.print("reload played");
+		GameObject.Find("PlayerSolider").animation.CrossFade("StandingReloadM4", 0.5f, PlayMode.StopAll);
+		// reloadSound stays false until reloadAmmo runs. Repeated Reload calls during one reload,
+		// such as every frame while empty or while B is held, play the sound only once.
+		if (PlayerPrefs.GetString("Sound Status") == "True" && this.reloadSound == flag)
+		{
+			this.audio.PlayOneShot(this.Reload_sound, 2f);
+		}
+		// The rounds refill at 2.5 s but firing unlocks at 3 s, so the full count shows 0.5 s
+		// before shots resume.
+		this.Invoke("unlockIdleAnimation", 3f);
+		this.Invoke("reloadAmmo", 2.5f);
+		this.reloadSound = false;
+	}
+
+	// Token: 0x06000198 RID: 408 RVA: 0x0000833E File Offset: 0x0000653E
+	private void lockIdleAnimation()
+	{
+		FireButton.dontPlayIdleAnimation = true;
+	}
+
+	// Token: 0x06000199 RID: 409 RVA: 0x00008345 File Offset: 0x00006545
+	private void unlockIdleAnimation()
+	{
+		FireButton.dontPlayIdleAnimation = false;
+	}
+
+	// Token: 0x0600019A RID: 410 RVA: 0x0000834D File Offset: 0x0000654D
+	public virtual void reloadAmmo()
+	{
+		// The refill uses bulletCapacity (10 by default), not the starting 60. Both counters are
+		// set together so the label and the gun agree.
+		Gun.currentRounds = this.bulletCapacity;
+		FireButton.bulletCount = this.bulletCapacity;
+		this.reloadSound = true;
+	}
+
+	// Token: 0x0600019B RID: 411 RVA: 0x0009DDD0 File Offset: 0x0009BFD0
+	public virtual void OnGUI()
+	{
+		// At a width of 1280 this gives 32.
+		this.myskin.customStyles[12].fontSize = Screen.width / 40;
+		GUI.Label(new Rect((float)Screen.width * 0.84f, (float)Screen.height * 0.045f, (float)Screen.width * 0.2f, (float)Screen.height * 0.2f), FireButton.bulletCount.ToString(), this.myskin.customStyles[12]);
+		// Style 6 is shown while standing and switches to crouch, and style 5 switches back. Each
+		// switch swaps the joystick, the move component, the collider and the aim clip together.
+		if (StandTouch_Button.enabled)
+		{
+			if (GUI.Button(new Rect((float)Screen.width * 0.006f, (float)Screen.height * 0.36f, (float)Screen.width * 0.045f, (float)Screen.height * 0.16f), string.Empty, this.myskin.customStyles[6]))
+			{
+				CrouchTouch_Button.enabled = true;
+				MovePlayer2.enabled = true;
+				StandTouch_Button.enabled = false;
+				MovePlayer.enabled = false;
+				Crouch_Collider.SetActive(true);
+				Stand_Collider.SetActive(false);
+				GameObject.Find("PlayerSolider").animation.CrossFade("CrouchAim", 0.5f, PlayMode.StopAll);
+			}
+
+		}
+		else if (GUI.Button(new Rect((float)Screen.width * 0.006f, (float)Screen.height * 0.36f, (float)Screen.width * 0.045f, (float)Screen.height * 0.16f), string.Empty, this.myskin.customStyles[5]))
+		{
+			StandTouch_Button.enabled = true;
+			MovePlayer.enabled = true;
+			CrouchTouch_Button.enabled = false;
+			MovePlayer2.enabled = false;
+			Stand_Collider.SetActive(true);
+			Crouch_Collider.SetActive(false);
+			GameObject.Find("PlayerSolider").animation.CrossFade("StandingAim", 0.5f, PlayMode.StopAll);
+		}
+
+		// GUI rects count y from the top. 0.76H from the top is 0.16H to 0.24H from the bottom, so
+		// reload sits just above the fire texture, which spans 0.04H to 0.12H, at the same x and
+		// width.
+		if (GUI.Button(new Rect((float)Screen.width - (float)Screen.width * 0.16f * 1.1f, (float)(Screen.height) - (float)(Screen.height) * 0.24f, (float)Screen.width * 0.16f, (float)Screen.height * 0.08f), string.Empty, this.myskin.customStyles[7]))
+		{
+			lockIdleAnimation();
+			Reload();
+		}
+		// The scale is relative to 1280x800. At 1920x1080 it is 1.5 by 1.35.
+		float num = (float)Screen.width / this.native_width;
+		float num2 = (float)Screen.height / this.native_height;
+		GUI.matrix = Matrix4x4.TRS(new Vector3(0f, 0f, 0f), Quaternion.identity, new Vector3(num, num2, 1f));
+	}
+
+	// Token: 0x0600019C RID: 412 RVA: 0x0009E0FC File Offset: 0x0009C2FC
+	public virtual void checkHit()
+	{
+		// The ray goes through the centre of the view, where the crosshair is.
+		Ray ray = Camera.main.ViewportPointToRay(new Vector3(0.5f, 0.5f, 0f));
+		GameObject gameObject = GameObject.Find("PlayerAimPoint");
+		// hit is still from the previous raycast here, so the debug lines show the last shot.
+		Vector3 direction = this.hit.point - gameObject.transform.position;
+		Vector3 direction2 = Vector3.Reflect(direction, this.hit.normal);
+		Debug.DrawLine(gameObject.transform.position, this.hit.point, Color.red);
+		Debug.DrawRay(this.hit.point, direction2, Color.green);
+		// With no distance or mask, the ray hits the nearest collider at any range. A miss leaves
+		// no effect.
+		if (Physics.Raycast(ray, out this.hit))
+		{
+			MonoBehaviour.print(this.hit.collider.tag);
+			if (this.hit.collider.tag == "Dirt")
+			{
+				GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(this.prefebDirt, this.hit.point, base.transform.rotation);
+				if (PlayerPrefs.GetString("Sound Status") == "True")
+				{
+					this.audio.PlayOneShot(this.metalSound, 20f);
+				}
+				// Hit effects last 0.25 s.
+				UnityEngine.Object.Destroy(gameObject2, 0.25f);
+			}
+			if (this.hit.collider.tag == "Metal" || this.hit.collider.tag == "Wall")
+			{
+				GameObject gameObject3 = (GameObject)UnityEngine.Object.Instantiate(this.prefabmetal, this.hit.point, base.transform.rotation);
+				if (PlayerPrefs.GetString("Sound Status") == "True")
+				{
+					this.audio.PlayOneShot(this.metalSound, 20f);
+				}
+				UnityEngine.Object.Destroy(gameObject3, 0.25f);
+			}
+			if (this.hit.collider.tag == "Wood")
+			{
+				GameObject gameObject4 = (GameObject)UnityEngine.Object.Instantiate(this.prefabwood, this.hit.point, base.transform.rotation);
+				if (PlayerPrefs.GetString("Sound Status") == "True")
+				{
+					this.audio.PlayOneShot(this.WoodSound, 20f);
+				}
+				UnityEngine.Object.Destroy(gameObject4, 0.25f);
+			}
+			if (this.hit.collider.tag == "Concrete")
+			{
+				GameObject gameObject5 = (GameObject)UnityEngine.Object.Instantiate(this.prefabconcrete, this.hit.point, base.transform.rotation);
+				if (PlayerPrefs.GetString("Sound Status") == "True")
+				{
+					this.audio.PlayOneShot(this.ConcreteSound, 20f);
+				}
+				UnityEngine.Object.Destroy(gameObject5, 0.25f);
+			}
+			if (this.hit.collider.tag == "Water")
+			{
+				GameObject gameObject6 = (GameObject)UnityEngine.Object.Instantiate(this.prefabwater, this.hit.point, base.transform.rotation);
+				if (PlayerPrefs.GetString("Sound Status") == "True")
+				{
+					this.audio.PlayOneShot(this.WaterSound, 20f);
+				}
+				UnityEngine.Object.Destroy(gameObject6, 0.25f);
+			}
+			if (this.hit.collider.tag == "Enemy")
+			{
+				this.hit.collider.gameObject.animation.Play("soldierDieFront", PlayMode.StopAll);
+				(this.hit.collider.gameObject.GetComponent(typeof(PatrolJavaScript)) as PatrolJavaScript).enabled = false;
+				// The 4 s delay lets the death clip play before removal.
+				UnityEngine.Object.Destroy(this.hit.collider.gameObject, (float)4);
+				// Score_Add is off for 2 s after a kill is scored. A second enemy killed in that
+				// time dies without a score, blood or sound.
+				if (this.Score_Add)
+				{
+					GameController.score++;
+					// Play General Blood Effect
+					var blood_Particle = (GameObject)UnityEngine.Object.Instantiate(this.Blood_effectPrefab, hit.point, transform.rotation);
+					UnityEngine.Object.Destroy(blood_Particle,0.25f);
+					if (PlayerPrefs.GetString("Sound Status") == "True")
+					{
+						this.audio.PlayOneShot(this.Enemy_Die, 20f);
+					}
+					this.resetScore_Flag();
+					this.Invoke("setScore_Flag", 2f);
+				}
+			}
+			if (this.hit.collider.tag == "Enemy_Sniper")
+			{
+				// This runs before the score block and reads hit, which was set by the raycast
+				// above.
+				this.Sniper_Enemy();
+				if (this.Score_Add)
+				{
+					GameController.score++;
+					// Play General Blood Effect
+					var blood_Particle = (GameObject)UnityEngine.Object.Instantiate(this.Blood_effectPrefab, hit.point, transform.rotation);
+					UnityEngine.Object.Destroy(blood_Particle, 0.25f);
+					if (PlayerPrefs.GetString("Sound Status") == "True")
+					{
+						this.audio.PlayOneShot(this.Enemy_Die, 20f);
+					}
+					this.resetScore_Flag();
+					this.Invoke("setScore_Flag", 2f);
+				}
+			}
+			if (this.hit.collider.tag == "Enemy_Static")
+			{
+				this.hit.collider.gameObject.animation.Play("soldierDieFront", PlayMode.StopAll);
+				UnityEngine.Object.Destroy(this.hit.collider.gameObject, (float)4);
+				if (this.Score_Add)
+				{
+					GameController.score++;
+					// Play General Blood Effect
+					var blood_Particle = (GameObject)UnityEngine.Object.Instantiate(this.Blood_effectPrefab, hit.point, transform.rotation);
+					UnityEngine.Object.Destroy(blood_Particle, 0.25f);
+					if (PlayerPrefs.GetString("Sound Status") == "True")
+					{
+						this.audio.PlayOneShot(this.Enemy_Die, 20f);
+					}
+					this.resetScore_Flag();
+					this.Invoke("setScore_Flag", 2f);
+				}
+			}
+		}
+	}
+
+	// Token: 0x0600019D RID: 413 RVA: 0x0009E6E8 File Offset: 0x0009C8E8
+	public virtual void Sniper_Enemy()
+	{
+		// Destroy takes effect at the end of the frame, so the collider's rotation can still be
+		// read for the ragdoll.
+		UnityEngine.Object.Destroy(this.hit.collider.gameObject);
+		GameObject gameObject = null;
+		// Only one ragdoll spawns per 2 s. A sniper killed within that time is removed with no
+		// ragdoll.
+		if (this.instRagDoll)
+		{
+			gameObject = (GameObject)UnityEngine.Object.Instantiate(this.enemyRegdollPrefab, this.hit.point, this.hit.collider.gameObject.transform.rotation);
+			this.resetFlag();
+			this.Invoke("setFlag", 2f);
+		}
+		// Each ragdoll is removed after 5 s.
+		UnityEngine.Object.Destroy(gameObject, 5f);
+	}
+
+	// Token: 0x0600019E RID: 414 RVA: 0x0000000A File Offset: 0x0000000A
+	public virtual void StartSoundAgain()
+	{
+		this.startFireSound = true;
+	}
+
+	// Token: 0x0600019F RID: 415 RVA: 0x0000838D File Offset: 0x0000658D
+	public virtual void resetFlag()
+	{
+		this.instRagDoll = false;
+	}
+
+	// Token: 0x060001A0 RID: 416 RVA: 0x00008396 File Offset: 0x00006596
+	public virtual void setFlag()
+	{
+		this.instRagDoll = true;
+	}
+
+	// Token: 0x060001A1 RID: 417 RVA: 0x0000839F File Offset: 0x0000659F
+	public virtual void resetScore_Flag()
+	{
+		this.Score_Add = false;
+	}
+
+	// Token: 0x060001A2 RID: 418 RVA: 0x000083A8 File Offset: 0x000065A8
+	public virtual void setScore_Flag()
+	{
+		this.Score_Add = true;
+	}
+
+	// Token: 0x060001A3 RID: 419 RVA: 0x000083B1 File Offset: 0x000065B1
+	public virtual void playFireSoundTrue()
+	{
+		this.playFireSound = true;
+	}
+
+}
