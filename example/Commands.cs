@@ -32,7 +32,7 @@ public static class Commands
 			case "touch" when words.Length >= 3 && Number(words[1], out var x) && Number(words[2], out var y) && Count(words, 3, out var held):
 				Frames(held, KeyCode.None, new Vector2(x, Screen.height - y));
 				return;
-			case "wait" when words.Length == 2 && Number(words[1], out var seconds):
+			case "wait" when words.Length == 2 && Number(words[1], out var seconds) && seconds >= 0f:
 				Frames((int)Math.Round(seconds * 60f), KeyCode.None, null);
 				return;
 			case "show" when words.Length == 1:
