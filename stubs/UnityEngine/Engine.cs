@@ -14,7 +14,7 @@ namespace UnityEngine
 
 		// Builds the scene of a build index; the start sets it.
 		public static Action<int> buildScene;
-		public static readonly List<GameObject> objects = new List<GameObject>();
+		internal static readonly List<GameObject> objects = new List<GameObject>();
 		public static readonly List<Component> components = new List<Component>();
 		// What the last frame's OnGUI calls drew, one line each.
 		public static readonly List<string> drawn = new List<string>();
@@ -23,8 +23,9 @@ namespace UnityEngine
 		public static KeyCode key;
 		public static Vector2? touch;
 		public static bool began;
-		public static double time;
-		public static bool running, loaded, quit;
+		internal static double time;
+		internal static bool running;
+		public static bool loaded, quit;
 		internal static bool touchUsed;
 		internal static int pendingLevel = -1;
 		static readonly List<Timer> timers = new List<Timer>();
