@@ -353,8 +353,8 @@ public class FireButton : MonoBehaviour
 			{
 				if (this.shootTexture.HitTest(Input.GetTouch(i).position))
 				{
-					// Here false means a shot is wanted. It goes back to true only once a shot is
-					// taken.
+					// Here false means a shot is wanted. It goes back to true once a shot is taken,
+					// or dropped while firing is locked or the gun is empty.
 					this.istexFire = false;
 					if (Gun.currentRounds <= 0)
 					{
@@ -411,6 +411,10 @@ public class FireButton : MonoBehaviour
 						this.currentWeapon = this.weaponSystem.currentWeapon;
 					}
 				}
+				else
+				{
+					this.istexFire = true;
+				}
 			}
 			else
 			{
@@ -458,9 +462,14 @@ public class FireButton : MonoBehaviour
 			this.audio.PlayOneShot(this.Reload_sound, 2f);
 		}
 		// The rounds refill at 2.5 s but firing unlocks at 3 s, so the full count shows 0.5 s
-		// before shots resume.
-		this.Invoke("unlockIdleAnimation", 3f);
-		this.Invoke("reloadAmmo", 2.5f);
+		// before shots resume. Calls made while a refill waits queue nothing more, and a new
+		// reload drops the last one's unlock.
+		if (!this.IsInvoking("reloadAmmo"))
+		{
+			this.CancelInvoke("unlockIdleAnimation");
+			this.Invoke("unlockIdleAnimation", 3f);
+			this.Invoke("reloadAmmo", 2.5f);
+		}
 		this.reloadSound = false;
 	}
 
@@ -599,8 +608,10 @@ public class FireButton : MonoBehaviour
 			{
 				this.hit.collider.gameObject.animation.Play("soldierDieFront", PlayMode.StopAll);
 				(this.hit.collider.gameObject.GetComponent(typeof(PatrolJavaScript)) as PatrolJavaScript).enabled = false;
-				// The 4 s delay lets the death clip play before removal.
+				// The 4 s delay lets the death clip play before removal. Untagged, the body still
+				// stops shots but is not killed or scored again.
 				UnityEngine.Object.Destroy(this.hit.collider.gameObject, (float)4);
+				this.hit.collider.gameObject.tag = "Untagged";
 				// Score_Add is off for 2 s after a kill is scored. A second enemy killed in that
 				// time dies without a score, blood or sound.
 				if (this.Score_Add)
@@ -640,6 +651,7 @@ public class FireButton : MonoBehaviour
 			{
 				this.hit.collider.gameObject.animation.Play("soldierDieFront", PlayMode.StopAll);
 				UnityEngine.Object.Destroy(this.hit.collider.gameObject, (float)4);
+				this.hit.collider.gameObject.tag = "Untagged";
 				if (this.Score_Add)
 				{
 					GameController.score++;

@@ -268,8 +268,8 @@ public class FireButton2: MonoBehaviour {
 				}
 			}
 			
-			// istexFire goes back to true after each shot and is cleared again by a touch, so a
-			// held touch fires once per frame.
+			// istexFire goes back to true after each shot, or while firing is locked or the gun is
+			// empty, and is cleared again by a touch, so a held touch fires once per frame.
 			if(istexFire == false)
 			{
 				if(dontPlayIdleAnimation == false && Gun.currentRounds > 0)
@@ -314,6 +314,7 @@ public class FireButton2: MonoBehaviour {
 						currentWeapon = weaponSystem.currentWeapon;
 					}
 				}
+				else istexFire = true;
 			}
 			else
 			{
@@ -355,7 +356,7 @@ public class FireButton2: MonoBehaviour {
 			Stand_Button.enabled = false;
 		}
 
-	// Reload runs on every frame B is held, scheduling another ammo refill and unlock each time.
+	// Reload runs on every frame B is held, and schedules one ammo refill and unlock a reload.
 	if (Input.GetKey(KeyCode.B))
 		{
 		lockIdleAnimation();
@@ -369,9 +370,14 @@ public class FireButton2: MonoBehaviour {
 		print("reload played");
 		GameObject.Find("PlayerSolider").animation.CrossFade("StandingReloadM4", 0.5f, PlayMode.StopAll);
 		if(PlayerPrefs.GetString("Sound Status") == "True" && reloadSound == flag)audio.PlayOneShot(Reload_sound, 2.0f);
-		// Ammo comes back at 2.5 s, but firing stays blocked until the lock lifts at 3 s.
-		Invoke("unlockIdleAnimation", 3);
-		Invoke("reloadAmmo", 2.5f);
+		// Ammo comes back at 2.5 s, but firing stays blocked until the lock lifts at 3 s. Calls
+		// made while a refill waits queue nothing more, and a new reload drops the last unlock.
+		if(!IsInvoking("reloadAmmo"))
+		{
+			CancelInvoke("unlockIdleAnimation");
+			Invoke("unlockIdleAnimation", 3);
+			Invoke("reloadAmmo", 2.5f);
+		}
 		// reloadSound stays false until reloadAmmo runs. The repeated calls made while the clip is
 		// empty therefore play the reload sound once per reload.
 		reloadSound = false;
@@ -483,11 +489,12 @@ public class FireButton2: MonoBehaviour {
 			if (hit.collider.tag == "Enemy")
 			{
 				// The enemy is kept for 4 s so the death clip can play. Its PatrolJavaScript is
-				// disabled so it stops patrolling.
+				// disabled so it stops patrolling, and untagged, it is not killed or scored again.
 				hit.collider.gameObject.animation.Play("soldierDieFront", PlayMode.StopAll);
 
 				((PatrolJavaScript)hit.collider.gameObject.GetComponent(typeof(PatrolJavaScript))).enabled = false;
 				Destroy (hit.collider.gameObject, 4);
+				hit.collider.gameObject.tag = "Untagged";
 
 			   //Score
 				if (Score_Add)
@@ -527,6 +534,7 @@ public class FireButton2: MonoBehaviour {
 			{
 				hit.collider.gameObject.animation.Play("soldierDieFront", PlayMode.StopAll);
 				Destroy (hit.collider.gameObject, 4);
+				hit.collider.gameObject.tag = "Untagged";
 				
 				//Score
 				if (Score_Add)

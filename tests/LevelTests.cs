@@ -76,7 +76,9 @@ public class LevelTests : Play
 		Assert.Equal("0", Ammo);
 		Run("wait 0.2");
 		Assert.Equal("10", Ammo);
-		Assert.Contains("sound FiringSound", Run("wait 2.5", "key X"));
+		Assert.Contains("sound FiringSound", Run("wait 0.5", "key X"));
+		Assert.Equal("9", Ammo);
+		Run("wait 2");
 		Assert.Equal("9", Ammo);
 	}
 
@@ -89,9 +91,10 @@ public class LevelTests : Play
 		Assert.Contains("sound Reload_sound", lines);
 		Assert.DoesNotContain("sound FiringSound", Run("key X 3"));
 		Assert.Equal("55", Ammo);
-		Run("wait 3");
+		Run("wait 2.6");
 		Assert.Equal("10", Ammo);
 		Assert.Equal(1, Count(Run("key B 2"), "sound Reload_sound"));
+		Assert.DoesNotContain("sound FiringSound", Run("wait 0.5", "key X"));
 	}
 
 	[Theory, InlineData(1), InlineData(2)]
@@ -136,14 +139,16 @@ public class LevelTests : Play
 	}
 
 	[Theory, InlineData(1), InlineData(2)]
-	public void One_kill_scores_in_two_seconds(int level)
+	public void One_kill_scores_in_two_seconds_and_a_dying_enemy_never_again(int level)
 	{
 		Run("load " + level, "key X");
 		Assert.Equal(1, GameController.score);
-		Assert.DoesNotContain("sound Enemy_Die", Run("wait 1", "key X"));
+		GameObject.Find("Enemy_Static").SetActive(false);
+		var lines = Run("wait 1", "key X");
+		Assert.Contains("anim Enemy Play soldierDieFront", lines);
+		Assert.DoesNotContain("sound Enemy_Die", lines);
+		Assert.DoesNotContain("anim Enemy Play soldierDieFront", Run("wait 1.1", "key X"));
 		Assert.Equal(1, GameController.score);
-		Assert.Contains("new Blood(Clone) at (0, 0, 4.5)", Run("wait 1.1", "key X"));
-		Assert.Equal(2, GameController.score);
 	}
 
 	[Theory, InlineData(1), InlineData(2)]

@@ -10,7 +10,7 @@ namespace UnityEngine
 {
 	public static class Engine
 	{
-		class Timer { public double due; public MonoBehaviour owner; public Action run; }
+		class Timer { public double due; public MonoBehaviour owner; public string name; public Action run; }
 
 		// Builds the scene of a build index; the start sets it.
 		public static Action<int> buildScene;
@@ -81,8 +81,12 @@ namespace UnityEngine
 			b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes)
 				?.Invoke(b, BindingFlags.DoNotWrapExceptions, null, null, null);
 
-		internal static void After(float seconds, MonoBehaviour owner, Action run) =>
-			timers.Add(new Timer { due = time + seconds, owner = owner, run = run });
+		internal static void After(float seconds, MonoBehaviour owner, Action run, string name = null) =>
+			timers.Add(new Timer { due = time + seconds, owner = owner, name = name, run = run });
+
+		internal static bool Pending(MonoBehaviour owner, string name) => timers.Any(t => t.owner == owner && t.name == name);
+
+		internal static void Cancel(MonoBehaviour owner, string name) => timers.RemoveAll(t => t.owner == owner && t.name == name);
 
 		internal static void Step(MonoBehaviour owner, IEnumerator routine)
 		{

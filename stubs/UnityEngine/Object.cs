@@ -150,7 +150,12 @@ namespace UnityEngine
 		public static void print(object message) => Debug.Log(message);
 
 		// Calls the method of that name, private ones too, once that much game time has passed.
-		public void Invoke(string methodName, float time) => Engine.After(time, this, () => Engine.Call(this, methodName));
+		public void Invoke(string methodName, float time) => Engine.After(time, this, () => Engine.Call(this, methodName), methodName);
+
+		// Whether a call of that name waits, and dropping those that wait.
+		public bool IsInvoking(string methodName) => Engine.Pending(this, methodName);
+
+		public void CancelInvoke(string methodName) => Engine.Cancel(this, methodName);
 
 		// Runs the routine to its first yield now, then on after each wait.
 		public void StartCoroutine(IEnumerator routine) => Engine.Step(this, routine);
