@@ -2,209 +2,143 @@ using System;
 using UnityEngine;
 
 
-// Token: 0x02000031 RID: 49
 [RequireComponent(typeof(GUITexture))]
 [Serializable]
 public class FireButton : MonoBehaviour
 {
-	// Token: 0x0400016A RID: 362
 	public GunManager weaponSystem;
 
-	// Token: 0x0400016B RID: 363
 	public GameObject GunFire;
 
-	// Token: 0x0400016C RID: 364
 	private bool firing;
 
-	// Token: 0x0400016D RID: 365
 	private float firingTimer;
 
-	// Token: 0x0400016E RID: 366
 	public float idleTimer;
 
-	// Token: 0x0400016F RID: 367
 	public bool fire;
 
-	// Token: 0x04000170 RID: 368
 	public bool aim;
 
-	// Token: 0x04000171 RID: 369
 	public bool reloading;
 
-	// Token: 0x04000172 RID: 370
 	public string currentWeaponName;
 
-	// Token: 0x04000173 RID: 371
 	public int currentWeapon;
 
-	// Token: 0x04000174 RID: 372
 	public AnimationClip Death_Animation;
 
-	// Token: 0x04000175 RID: 373
 	private int touchCount = 0;
 
-	// Token: 0x04000176 RID: 374
 	private bool istexFire = true;
 
-	// Token: 0x04000177 RID: 375
 	private float SW = Screen.width;
 
-	// Token: 0x04000178 RID: 376
 	private float SH = Screen.height;
 
-	// Token: 0x04000179 RID: 377
 	[NonSerialized]
 	public static bool aimSelected = true;
 
-	// Token: 0x0400017A RID: 378
 	private Rect rectFire;
 
-	// Token: 0x0400017B RID: 379
 	[NonSerialized]
 	public static int bulletCount = 60;
 
-	// Token: 0x0400017C RID: 380
 	public AnimationClip shootFrontPlayerAnim;
 
-	// Token: 0x0400017D RID: 381
 	public AnimationClip shootCrouchPlayerAnim;
 
-	// Token: 0x0400017E RID: 382
 	public AnimationClip ReloadPlayerAnim;
 
-	// Token: 0x0400017F RID: 383
 	public GameObject prefebDirt;
 
-	// Token: 0x04000180 RID: 384
 	public GameObject prefebBlood;
 
-	// Token: 0x04000181 RID: 385
 	public GameObject prefabconcrete;
 
-	// Token: 0x04000182 RID: 386
 	public GameObject prefabmetal;
 
-	// Token: 0x04000183 RID: 387
 	public GameObject prefabwood;
 
-	// Token: 0x04000184 RID: 388
 	public GameObject prefabwater;
 
-	// Token: 0x04000185 RID: 389
 	public AudioClip metalSound;
 
-	// Token: 0x04000186 RID: 390
 	public AudioClip ConcreteSound;
 
-	// Token: 0x04000187 RID: 391
 	public AudioClip WoodSound;
 
-	// Token: 0x04000188 RID: 392
 	public AudioClip WaterSound;
 
-	// Token: 0x04000189 RID: 393
 	public AudioClip Enemy_Die;
 
-	// Token: 0x0400018A RID: 394
 	public AudioClip FireSound;
 
-	// Token: 0x0400018B RID: 395
 	public float native_width = 1280f;
 
-	// Token: 0x0400018C RID: 396
 	public float native_height = 800f;
 
-	// Token: 0x0400018D RID: 397
 	private RaycastHit hit;
 
-	// Token: 0x0400018E RID: 398
 	public GameObject player;
 
-	// Token: 0x0400018F RID: 399
 	[NonSerialized]
 	public static bool fireSelected;
 
-	// Token: 0x04000190 RID: 400
 	private bool playFireSound = true;
 
-	// Token: 0x04000191 RID: 401
 	public bool startFireSound;
 
-	// Token: 0x04000192 RID: 402
 	public int enemyPower = 10;
 
-	// Token: 0x04000193 RID: 403
 	[NonSerialized]
 	public static bool fireClicked;
 
-	// Token: 0x04000194 RID: 404
 	public GameObject enemyRegdollPrefab;
 
-	// Token: 0x04000195 RID: 405
 	public GameObject Blood_effectPrefab;
 
-	// Token: 0x04000196 RID: 406
 	private bool instRagDoll = true;
 
-	// Token: 0x04000197 RID: 407
 	private bool Score_Add = true;
 
-	// Token: 0x04000198 RID: 408
 	public GameObject Enemies;
 
-	// Token: 0x04000199 RID: 409
 	public GameObject Enemies_Ins;
 
-	// Token: 0x0400019A RID: 410
 	public GameObject Crouch_Collider;
 
-	// Token: 0x0400019B RID: 411
 	public GameObject Stand_Collider;
 
-	// Token: 0x0400019C RID: 412
 	private bool reloadSound = true;
 
-	// Token: 0x0400019D RID: 413
 	public int bulletCapacity = 10;
 
-	// Token: 0x0400019E RID: 414
 	public AudioClip empty_sound;
 
-	// Token: 0x0400019F RID: 415
 	public AudioClip Reload_sound;
 
-	// Token: 0x040001A0 RID: 416
 	public AudioClip FiringSound;
 
-	// Token: 0x040001A1 RID: 417
 	[NonSerialized]
 	public static bool dontPlayIdleAnimation;
 
-	// Token: 0x040001A2 RID: 418
 	public GUISkin myskin;
 
-	// Token: 0x040001A3 RID: 419
 	public PlayerRelativeControl Stand_Button;
 
-	// Token: 0x040001A4 RID: 420
 	public PlayerRelativeControl2 Crouch_Button;
 
-	// Token: 0x040001A5 RID: 421
 	public JoystickTouchJS StandTouch_Button;
 
-	// Token: 0x040001A6 RID: 422
 	public JoystickTouchJS2 CrouchTouch_Button;
 
-	// Token: 0x040001A7 RID: 423
 	public PlayerJS MovePlayer;
 
-	// Token: 0x040001A8 RID: 424
 	public PlayerJS2 MovePlayer2;
 
-	// Token: 0x040001A9 RID: 425
 	public GUITexture shootTexture;
 
-	// Token: 0x06000195 RID: 405 RVA: 0x0009D688 File Offset: 0x0009B888
 	public virtual void Start()
 	{
 		// With the transform at the origin and scale zero, a GUITexture is drawn by its pixelInset
@@ -268,7 +202,6 @@ public class FireButton : MonoBehaviour
 			GameObject.Find("PlayerSolider").animation[this.shootFrontPlayerAnim.name].layer = 20;
 	}
 
-	// Token: 0x06000196 RID: 406 RVA: 0x0009D8AC File Offset: 0x0009BAAC
 	public virtual void Update()
 	{
 		bool flag = true;
@@ -449,7 +382,6 @@ public class FireButton : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06000197 RID: 407 RVA: 0x0009DD10 File Offset: 0x0009BF10
 	public virtual void Reload()
 	{
 		bool flag = true;
@@ -473,19 +405,16 @@ public class FireButton : MonoBehaviour
 		this.reloadSound = false;
 	}
 
-	// Token: 0x06000198 RID: 408 RVA: 0x0000833E File Offset: 0x0000653E
 	private void lockIdleAnimation()
 	{
 		FireButton.dontPlayIdleAnimation = true;
 	}
 
-	// Token: 0x06000199 RID: 409 RVA: 0x00008345 File Offset: 0x00006545
 	private void unlockIdleAnimation()
 	{
 		FireButton.dontPlayIdleAnimation = false;
 	}
 
-	// Token: 0x0600019A RID: 410 RVA: 0x0000834D File Offset: 0x0000654D
 	public virtual void reloadAmmo()
 	{
 		// The refill uses bulletCapacity (10 by default), not the starting 60. Both counters are
@@ -495,7 +424,6 @@ public class FireButton : MonoBehaviour
 		this.reloadSound = true;
 	}
 
-	// Token: 0x0600019B RID: 411 RVA: 0x0009DDD0 File Offset: 0x0009BFD0
 	public virtual void OnGUI()
 	{
 		// At a width of 1280 this gives 32.
@@ -542,7 +470,6 @@ public class FireButton : MonoBehaviour
 		GUI.matrix = Matrix4x4.TRS(new Vector3(0f, 0f, 0f), Quaternion.identity, new Vector3(num, num2, 1f));
 	}
 
-	// Token: 0x0600019C RID: 412 RVA: 0x0009E0FC File Offset: 0x0009C2FC
 	public virtual void checkHit()
 	{
 		// The ray goes through the centre of the view, where the crosshair is.
@@ -669,7 +596,6 @@ public class FireButton : MonoBehaviour
 		}
 	}
 
-	// Token: 0x0600019D RID: 413 RVA: 0x0009E6E8 File Offset: 0x0009C8E8
 	public virtual void Sniper_Enemy()
 	{
 		// Destroy takes effect at the end of the frame, so the collider's rotation can still be
@@ -688,37 +614,31 @@ public class FireButton : MonoBehaviour
 		UnityEngine.Object.Destroy(gameObject, 5f);
 	}
 
-	// Token: 0x0600019E RID: 414 RVA: 0x0000000A File Offset: 0x0000000A
 	public virtual void StartSoundAgain()
 	{
 		this.startFireSound = true;
 	}
 
-	// Token: 0x0600019F RID: 415 RVA: 0x0000838D File Offset: 0x0000658D
 	public virtual void resetFlag()
 	{
 		this.instRagDoll = false;
 	}
 
-	// Token: 0x060001A0 RID: 416 RVA: 0x00008396 File Offset: 0x00006596
 	public virtual void setFlag()
 	{
 		this.instRagDoll = true;
 	}
 
-	// Token: 0x060001A1 RID: 417 RVA: 0x0000839F File Offset: 0x0000659F
 	public virtual void resetScore_Flag()
 	{
 		this.Score_Add = false;
 	}
 
-	// Token: 0x060001A2 RID: 418 RVA: 0x000083A8 File Offset: 0x000065A8
 	public virtual void setScore_Flag()
 	{
 		this.Score_Add = true;
 	}
 
-	// Token: 0x060001A3 RID: 419 RVA: 0x000083B1 File Offset: 0x000065B1
 	public virtual void playFireSoundTrue()
 	{
 		this.playFireSound = true;
