@@ -204,7 +204,6 @@ public class FireButton : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		// This is recomputed every frame so it follows resolution changes. At a width of 1280, x
 		// is 1280 - 225.28 = 1054.72 and the width is 204.8, leaving a 20.48 px right margin. y
 		// counts from the bottom, 4% of the height up.
@@ -229,7 +228,7 @@ public class FireButton : MonoBehaviour
 					Gun.currentRounds--;
 					// playFireSound is false for 0.1 s after each sound, so the sound plays at
 					// most once per 0.1 s while rounds still drop every frame.
-					if (this.playFireSound == flag)
+					if (this.playFireSound)
 					{
 						// Sound plays only when the stored value is exactly "True". Any other
 						// value, or none, keeps it silent.
@@ -303,7 +302,7 @@ public class FireButton : MonoBehaviour
 				{
 					FireButton.bulletCount--;
 					Gun.currentRounds--;
-					if (this.playFireSound == flag)
+					if (this.playFireSound)
 					{
 						if (PlayerPrefs.GetString("Sound Status") == "True")
 						{
@@ -384,12 +383,11 @@ public class FireButton : MonoBehaviour
 
 	public virtual void Reload()
 	{
-		bool flag = true;
 		MonoBehaviour.print("reload played");
 		GameObject.Find("PlayerSolider").animation.CrossFade("StandingReloadM4", 0.5f, PlayMode.StopAll);
 		// reloadSound stays false until reloadAmmo runs. Repeated Reload calls during one reload,
 		// such as every frame while empty or while B is held, play the sound only once.
-		if (PlayerPrefs.GetString("Sound Status") == "True" && this.reloadSound == flag)
+		if (PlayerPrefs.GetString("Sound Status") == "True" && this.reloadSound)
 		{
 			this.audio.PlayOneShot(this.Reload_sound, 2f);
 		}

@@ -366,10 +366,9 @@ public class FireButton2: MonoBehaviour {
 	
 	public void Reload()
 	{
-		bool flag = true;
 		print("reload played");
 		GameObject.Find("PlayerSolider").animation.CrossFade("StandingReloadM4", 0.5f, PlayMode.StopAll);
-		if(PlayerPrefs.GetString("Sound Status") == "True" && reloadSound == flag)audio.PlayOneShot(Reload_sound, 2.0f);
+		if(PlayerPrefs.GetString("Sound Status") == "True" && reloadSound)audio.PlayOneShot(Reload_sound, 2.0f);
 		// Ammo comes back at 2.5 s, but firing stays blocked until the lock lifts at 3 s. Calls
 		// made while a refill waits queue nothing more, and a new reload drops the last unlock.
 		if(!IsInvoking("reloadAmmo"))
