@@ -472,12 +472,12 @@ public class FireButton : MonoBehaviour
 	{
 		// The ray goes through the centre of the view, where the crosshair is.
 		Ray ray = Camera.main.ViewportPointToRay(new Vector3(0.5f, 0.5f, 0f));
-		GameObject gameObject = GameObject.Find("PlayerAimPoint");
+		GameObject aimPoint = GameObject.Find("PlayerAimPoint");
 		// hit is still from the previous raycast here, so the debug lines show the last shot.
-		Vector3 direction = this.hit.point - gameObject.transform.position;
-		Vector3 direction2 = Vector3.Reflect(direction, this.hit.normal);
-		Debug.DrawLine(gameObject.transform.position, this.hit.point, Color.red);
-		Debug.DrawRay(this.hit.point, direction2, Color.green);
+		Vector3 direction = this.hit.point - aimPoint.transform.position;
+		Vector3 reflection = Vector3.Reflect(direction, this.hit.normal);
+		Debug.DrawLine(aimPoint.transform.position, this.hit.point, Color.red);
+		Debug.DrawRay(this.hit.point, reflection, Color.green);
 		// With no distance or mask, the ray hits the nearest collider at any range. A miss leaves
 		// no effect.
 		if (Physics.Raycast(ray, out this.hit))
@@ -485,49 +485,49 @@ public class FireButton : MonoBehaviour
 			MonoBehaviour.print(this.hit.collider.tag);
 			if (this.hit.collider.tag == "Dirt")
 			{
-				GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(this.prefebDirt, this.hit.point, base.transform.rotation);
+				GameObject instance = (GameObject)UnityEngine.Object.Instantiate(this.prefebDirt, this.hit.point, base.transform.rotation);
 				if (PlayerPrefs.GetString("Sound Status") == "True")
 				{
 					this.audio.PlayOneShot(this.metalSound, 20f);
 				}
 				// Hit effects last 0.25 s.
-				UnityEngine.Object.Destroy(gameObject2, 0.25f);
+				UnityEngine.Object.Destroy(instance, 0.25f);
 			}
 			if (this.hit.collider.tag == "Metal" || this.hit.collider.tag == "Wall")
 			{
-				GameObject gameObject3 = (GameObject)UnityEngine.Object.Instantiate(this.prefabmetal, this.hit.point, base.transform.rotation);
+				GameObject instance = (GameObject)UnityEngine.Object.Instantiate(this.prefabmetal, this.hit.point, base.transform.rotation);
 				if (PlayerPrefs.GetString("Sound Status") == "True")
 				{
 					this.audio.PlayOneShot(this.metalSound, 20f);
 				}
-				UnityEngine.Object.Destroy(gameObject3, 0.25f);
+				UnityEngine.Object.Destroy(instance, 0.25f);
 			}
 			if (this.hit.collider.tag == "Wood")
 			{
-				GameObject gameObject4 = (GameObject)UnityEngine.Object.Instantiate(this.prefabwood, this.hit.point, base.transform.rotation);
+				GameObject instance = (GameObject)UnityEngine.Object.Instantiate(this.prefabwood, this.hit.point, base.transform.rotation);
 				if (PlayerPrefs.GetString("Sound Status") == "True")
 				{
 					this.audio.PlayOneShot(this.WoodSound, 20f);
 				}
-				UnityEngine.Object.Destroy(gameObject4, 0.25f);
+				UnityEngine.Object.Destroy(instance, 0.25f);
 			}
 			if (this.hit.collider.tag == "Concrete")
 			{
-				GameObject gameObject5 = (GameObject)UnityEngine.Object.Instantiate(this.prefabconcrete, this.hit.point, base.transform.rotation);
+				GameObject instance = (GameObject)UnityEngine.Object.Instantiate(this.prefabconcrete, this.hit.point, base.transform.rotation);
 				if (PlayerPrefs.GetString("Sound Status") == "True")
 				{
 					this.audio.PlayOneShot(this.ConcreteSound, 20f);
 				}
-				UnityEngine.Object.Destroy(gameObject5, 0.25f);
+				UnityEngine.Object.Destroy(instance, 0.25f);
 			}
 			if (this.hit.collider.tag == "Water")
 			{
-				GameObject gameObject6 = (GameObject)UnityEngine.Object.Instantiate(this.prefabwater, this.hit.point, base.transform.rotation);
+				GameObject instance = (GameObject)UnityEngine.Object.Instantiate(this.prefabwater, this.hit.point, base.transform.rotation);
 				if (PlayerPrefs.GetString("Sound Status") == "True")
 				{
 					this.audio.PlayOneShot(this.WaterSound, 20f);
 				}
-				UnityEngine.Object.Destroy(gameObject6, 0.25f);
+				UnityEngine.Object.Destroy(instance, 0.25f);
 			}
 			if (this.hit.collider.tag == "Enemy")
 			{
@@ -599,17 +599,17 @@ public class FireButton : MonoBehaviour
 		// Destroy takes effect at the end of the frame, so the collider's rotation can still be
 		// read for the ragdoll.
 		UnityEngine.Object.Destroy(this.hit.collider.gameObject);
-		GameObject gameObject = null;
+		GameObject RagDoll_Enemy = null;
 		// Only one ragdoll spawns per 2 s. A sniper killed within that time is removed with no
 		// ragdoll.
 		if (this.instRagDoll)
 		{
-			gameObject = (GameObject)UnityEngine.Object.Instantiate(this.enemyRegdollPrefab, this.hit.point, this.hit.collider.gameObject.transform.rotation);
+			RagDoll_Enemy = (GameObject)UnityEngine.Object.Instantiate(this.enemyRegdollPrefab, this.hit.point, this.hit.collider.gameObject.transform.rotation);
 			this.resetFlag();
 			this.Invoke("setFlag", 2f);
 		}
 		// Each ragdoll is removed after 5 s.
-		UnityEngine.Object.Destroy(gameObject, 5f);
+		UnityEngine.Object.Destroy(RagDoll_Enemy, 5f);
 	}
 
 	public virtual void StartSoundAgain()
