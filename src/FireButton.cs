@@ -170,29 +170,21 @@ public class FireButton : MonoBehaviour
 		this.reloading = false;
 		this.startFireSound = true;
 		this.rectFire = new Rect((float)Screen.width * 0.82f, (float)Screen.height * 0.76f, (float)Screen.width * 0.16f, (float)Screen.height * 0.08f);
-		float x = Screen.width * 0.8f;
 		// Rect is a struct, so each edit goes to a copy that must be assigned back. At 1280x800
 		// this button is placed at x 1024, y 80, size 128x128. Both sides come from the screen
 		// width, so it stays square.
 		Rect pixelInset = base.guiTexture.pixelInset;
-		float width = x;
-		pixelInset.x = width;
+		pixelInset.x = Screen.width * 0.8f;
 		base.guiTexture.pixelInset = pixelInset;
-		float y = Screen.height * 0.1f;
-		Rect pixelInset2 = base.guiTexture.pixelInset;
-		float height = y;
-		pixelInset2.y = height;
-		base.guiTexture.pixelInset = pixelInset2;
-		float x2 = Screen.width * 0.1f;
-		Rect pixelInset3 = base.guiTexture.pixelInset;
-		float width2 = x2;
-		pixelInset3.width = width2;
-		base.guiTexture.pixelInset = pixelInset3;
-		float y2 = Screen.width * 0.1f;
-		Rect pixelInset4 = base.guiTexture.pixelInset;
-		float height2 = y2;
-		pixelInset4.height = height2;
-		base.guiTexture.pixelInset = pixelInset4;
+		pixelInset = base.guiTexture.pixelInset;
+		pixelInset.y = Screen.height * 0.1f;
+		base.guiTexture.pixelInset = pixelInset;
+		pixelInset = base.guiTexture.pixelInset;
+		pixelInset.width = Screen.width * 0.1f;
+		base.guiTexture.pixelInset = pixelInset;
+		pixelInset = base.guiTexture.pixelInset;
+		pixelInset.height = Screen.width * 0.1f;
+		base.guiTexture.pixelInset = pixelInset;
 		// Layer 20 lets these clips take priority over the soldier's lower-layer clips, such as
 		// idle and walk.
 		GameObject.Find("PlayerSolider").animation[this.ReloadPlayerAnim.name].layer = 20;
