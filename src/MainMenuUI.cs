@@ -18,7 +18,7 @@ public class MainMenuUI : MonoBehaviour
     bool isMainMenuHelp;
     bool isMissionSelection;
     bool isQuit;
-    bool Set_Bool;
+    bool isSettings;
   
   #endregion
 
@@ -266,17 +266,17 @@ public class MainMenuUI : MonoBehaviour
 		
 		
 		
-		// Settings page. The main menu below checks !Set_Bool, so the two never draw together.
-		if(Set_Bool)
+		// Settings page. The main menu below checks !isSettings, so the two never draw together.
+		if(isSettings)
 		{
 			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), mainMenuBG);
 			 GUI.Box(new Rect(Screen.width * 0.16f, Screen.height * 0.18f, Screen.width * 0.7f, Screen.height * 0.7f), "",mySkin.customStyles[5]);	
 			
 			
-			string sfx3=PlayerPrefs.GetString("Music On");
+			string musicStatus=PlayerPrefs.GetString("Music On");
     			// The button drawn shows the current state. Any value but "True", including unset,
     			// counts as music off.
-    			if (sfx3 == "True")
+    			if (musicStatus == "True")
     			   {
     			      if(GUI.Button(new Rect(Screen.width * 0.33f, Screen.height * 0.45f, Screen.width * 0.35f, Screen.height * 0.07f),"",mySkin.customStyles[17]))                //music Off Button
     					{
@@ -303,8 +303,8 @@ public class MainMenuUI : MonoBehaviour
 				   
     			
 			
-			string SFX2=PlayerPrefs.GetString("Sound Status");
-			if (SFX2 == "True")
+			string soundStatus=PlayerPrefs.GetString("Sound Status");
+			if (soundStatus == "True")
 			{
                 if(GUI.Button(new Rect(Screen.width * 0.33f, Screen.height * 0.35f, Screen.width * 0.35f, Screen.height * 0.07f),"",mySkin.customStyles[18]))               //SFX Off Button
 			{
@@ -331,11 +331,11 @@ public class MainMenuUI : MonoBehaviour
 			
 			
 			
-				// Back button: clearing Set_Bool lets the main menu draw again on the next frame.
+				// Back button: clearing isSettings lets the main menu draw again on the next frame.
 				if(GUI.Button(new Rect(Screen.width * 0.33f, Screen.height * 0.55f, Screen.width * 0.35f, Screen.height * 0.07f),"",mySkin.customStyles[20]))
 				{
 					
-					Set_Bool=false;
+					isSettings=false;
 					if (PlayerPrefs.GetString("Sound Status") == "True")
 		           {
                        GetComponent<AudioSource>().PlayOneShot(btn_click, 20F);
@@ -347,7 +347,7 @@ public class MainMenuUI : MonoBehaviour
 		}
 		
         // Main menu UI
-        if ( isMainMenu && !Set_Bool)
+        if ( isMainMenu && !isSettings)
         {                 
 			
 			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), mainMenuBG);
@@ -385,7 +385,7 @@ public class MainMenuUI : MonoBehaviour
 			if (GUI.Button(new Rect(Screen.width * 0.33f, Screen.height * 0.4f, Screen.width * 0.35f, Screen.height * 0.07f),"",mySkin.customStyles[3]))               //Music_Btn
                 {
 					// Opens the settings page for music and sound effects.
-					Set_Bool=true;
+					isSettings=true;
 					if (PlayerPrefs.GetString("Sound Status") == "True")
 		           {
                        GetComponent<AudioSource>().PlayOneShot(btn_click, 20F);
