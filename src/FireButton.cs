@@ -169,7 +169,7 @@ public class FireButton : MonoBehaviour
 		this.aim = false;
 		this.reloading = false;
 		this.startFireSound = true;
-		this.rectFire = new Rect((float)Screen.width * 0.82f, (float)Screen.height * 0.76f, (float)Screen.width * 0.16f, (float)Screen.height * 0.08f);
+		this.rectFire = new Rect(Screen.width * 0.82f, Screen.height * 0.76f, Screen.width * 0.16f, Screen.height * 0.08f);
 		// Rect is a struct, so each edit goes to a copy that must be assigned back. At 1280x800
 		// this button is placed at x 1024, y 80, size 128x128. Both sides come from the screen
 		// width, so it stays square.
@@ -199,7 +199,7 @@ public class FireButton : MonoBehaviour
 		// This is recomputed every frame so it follows resolution changes. At a width of 1280, x
 		// is 1280 - 225.28 = 1054.72 and the width is 204.8, leaving a 20.48 px right margin. y
 		// counts from the bottom, 4% of the height up.
-		shootTexture.pixelInset = new Rect((float)Screen.width - (float)Screen.width * 0.16f * 1.1f, (float)(Screen.height) * 0.04f, (float)Screen.width * 0.16f, (float)Screen.height * 0.08f);
+		shootTexture.pixelInset = new Rect(Screen.width - Screen.width * 0.16f * 1.1f, Screen.height * 0.04f, Screen.width * 0.16f, Screen.height * 0.08f);
 		if (Application.platform == RuntimePlatform.WindowsEditor)
 		{
 			if (Gun.currentRounds <= 0)
@@ -418,12 +418,12 @@ public class FireButton : MonoBehaviour
 	{
 		// At a width of 1280 this gives 32.
 		this.myskin.customStyles[12].fontSize = Screen.width / 40;
-		GUI.Label(new Rect((float)Screen.width * 0.84f, (float)Screen.height * 0.045f, (float)Screen.width * 0.2f, (float)Screen.height * 0.2f), FireButton.bulletCount.ToString(), this.myskin.customStyles[12]);
+		GUI.Label(new Rect(Screen.width * 0.84f, Screen.height * 0.045f, Screen.width * 0.2f, Screen.height * 0.2f), FireButton.bulletCount.ToString(), this.myskin.customStyles[12]);
 		// Style 6 is shown while standing and switches to crouch, and style 5 switches back. Each
 		// switch swaps the joystick, the move component, the collider and the aim clip together.
 		if (StandTouch_Button.enabled)
 		{
-			if (GUI.Button(new Rect((float)Screen.width * 0.006f, (float)Screen.height * 0.36f, (float)Screen.width * 0.045f, (float)Screen.height * 0.16f), string.Empty, this.myskin.customStyles[6]))
+			if (GUI.Button(new Rect(Screen.width * 0.006f, Screen.height * 0.36f, Screen.width * 0.045f, Screen.height * 0.16f), string.Empty, this.myskin.customStyles[6]))
 			{
 				CrouchTouch_Button.enabled = true;
 				MovePlayer2.enabled = true;
@@ -435,7 +435,7 @@ public class FireButton : MonoBehaviour
 			}
 
 		}
-		else if (GUI.Button(new Rect((float)Screen.width * 0.006f, (float)Screen.height * 0.36f, (float)Screen.width * 0.045f, (float)Screen.height * 0.16f), string.Empty, this.myskin.customStyles[5]))
+		else if (GUI.Button(new Rect(Screen.width * 0.006f, Screen.height * 0.36f, Screen.width * 0.045f, Screen.height * 0.16f), string.Empty, this.myskin.customStyles[5]))
 		{
 			StandTouch_Button.enabled = true;
 			MovePlayer.enabled = true;
@@ -449,15 +449,15 @@ public class FireButton : MonoBehaviour
 		// GUI rects count y from the top. 0.76H from the top is 0.16H to 0.24H from the bottom, so
 		// reload sits just above the fire texture, which spans 0.04H to 0.12H, at the same x and
 		// width.
-		if (GUI.Button(new Rect((float)Screen.width - (float)Screen.width * 0.16f * 1.1f, (float)(Screen.height) - (float)(Screen.height) * 0.24f, (float)Screen.width * 0.16f, (float)Screen.height * 0.08f), string.Empty, this.myskin.customStyles[7]))
+		if (GUI.Button(new Rect(Screen.width - Screen.width * 0.16f * 1.1f, Screen.height - Screen.height * 0.24f, Screen.width * 0.16f, Screen.height * 0.08f), string.Empty, this.myskin.customStyles[7]))
 		{
 			lockIdleAnimation();
 			Reload();
 		}
 		// The scale is relative to 1280x800. At 1920x1080 it is 1.5 by 1.35.
-		float num = (float)Screen.width / this.native_width;
-		float num2 = (float)Screen.height / this.native_height;
-		GUI.matrix = Matrix4x4.TRS(new Vector3(0f, 0f, 0f), Quaternion.identity, new Vector3(num, num2, 1f));
+		float rx = Screen.width / this.native_width;
+		float ry = Screen.height / this.native_height;
+		GUI.matrix = Matrix4x4.TRS(new Vector3(0f, 0f, 0f), Quaternion.identity, new Vector3(rx, ry, 1f));
 	}
 
 	public virtual void checkHit()
@@ -527,7 +527,7 @@ public class FireButton : MonoBehaviour
 				(this.hit.collider.gameObject.GetComponent(typeof(PatrolJavaScript)) as PatrolJavaScript).enabled = false;
 				// The 4 s delay lets the death clip play before removal. Untagged, the body still
 				// stops shots but is not killed or scored again.
-				UnityEngine.Object.Destroy(this.hit.collider.gameObject, (float)4);
+				UnityEngine.Object.Destroy(this.hit.collider.gameObject, 4f);
 				this.hit.collider.gameObject.tag = "Untagged";
 				// Score_Add is off for 2 s after a kill is scored. A second enemy killed in that
 				// time dies without a score, blood or sound.
@@ -567,7 +567,7 @@ public class FireButton : MonoBehaviour
 			if (this.hit.collider.tag == "Enemy_Static")
 			{
 				this.hit.collider.gameObject.animation.Play("soldierDieFront", PlayMode.StopAll);
-				UnityEngine.Object.Destroy(this.hit.collider.gameObject, (float)4);
+				UnityEngine.Object.Destroy(this.hit.collider.gameObject, 4f);
 				this.hit.collider.gameObject.tag = "Untagged";
 				if (this.Score_Add)
 				{
