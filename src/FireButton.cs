@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 
-
 [RequireComponent(typeof(GUITexture))]
 [Serializable]
 public class FireButton : MonoBehaviour
